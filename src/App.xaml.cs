@@ -7,5 +7,13 @@ namespace DnD_WPF
     /// </summary>
     public partial class App : Application
     {
+        /// <summary>
+        /// The Launcher's update check opens beside MainWindow, which StartupUri opens after this
+        /// </summary>
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            new Launcher().Show();
+        }
     }
 }

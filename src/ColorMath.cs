@@ -38,7 +38,13 @@ namespace DnD_WPF
         {
             if (text.ToUpper().StartsWith("RGB(") && text.ToUpper().EndsWith(")"))
             {
-                
+                // "rgb(r, g, b)" takes three whole numbers from 0 to 255; anything else falls
+                // through to transparent black.
+                string[] parts = text.Substring(4, text.Length - 5).Split(',');
+                if (parts.Length == 3 && byte.TryParse(parts[0], out byte r) && byte.TryParse(parts[1], out byte g) && byte.TryParse(parts[2], out byte b))
+                {
+                    return Color.FromRgb(r, g, b);
+                }
             }
 
 

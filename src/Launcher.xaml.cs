@@ -15,6 +15,10 @@ namespace DnD_WPF
         {
             InitializeComponent();
             this.Loaded += Launcher_Loaded;
+            btnClose.Clicked += (s, e) =>
+            {
+                this.Close();
+            };
         }
 
         private void Launcher_Loaded(object sender, RoutedEventArgs e)

@@ -96,8 +96,9 @@ namespace DnD_WPF
         private void TitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // DragMove only works while the left button is pressed, and MouseDown also fires for
-            // other buttons.
-            this.DragMove();
+            // other buttons, so only a left press drags.
+            if (e.ChangedButton == MouseButton.Left)
+                this.DragMove();
         }
 
         private void btnBrush_Loaded(object sender, RoutedEventArgs e)

@@ -84,9 +84,10 @@ namespace DnD_WPF
         public Color SelectedColor { get => _SelectedColor; set => _SelectedColor = value; }
 
         /// <summary>
-        /// Measured from the bar's left edge plus half the bar width.
+        /// Measured from the bar's left edge to the handle's centre, which SetHandle places 3% of
+        /// the bar width right of the handle's left margin.
         /// </summary>
-        public int SliderHandleLocation => Convert.ToInt32(SliderHandle.Margin.Left - HandleBar.Margin.Left + HandleBar.ActualWidth / 2);
+        public int SliderHandleLocation => Convert.ToInt32(SliderHandle.Margin.Left - HandleBar.Margin.Left + HandleBar.ActualWidth * 0.03);
         public bool SquareSelected { get => _SquareSelected; set => _SquareSelected = value; }
         public bool TabSelected { get => _TabSelected; set => _TabSelected = value; }
         public double GetValueAtHandle()
