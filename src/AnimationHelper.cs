@@ -71,22 +71,21 @@ namespace DnD_WPF
             switch (mouseAction)
             {
                 case MouseColorAction.MouseDown:
-                    // Convert.ToByte throws OverflowException when a channel plus the offset
-                    // passes 255, e.g. any channel above 206 on MouseDown.
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(colorToConvert.R + IsPressed),
-                                     Convert.ToByte(colorToConvert.G + IsPressed), Convert.ToByte(colorToConvert.B + IsPressed));
+                    // A channel that would pass 255 with the offset stays at 255.
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsPressed, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + IsPressed, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsPressed, 255)));
                 case MouseColorAction.MouseUp:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(colorToConvert.R + IsHovered),
-                                     Convert.ToByte(colorToConvert.G + IsHovered), Convert.ToByte(colorToConvert.B + IsHovered));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsHovered, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + IsHovered, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsHovered, 255)));
                 case MouseColorAction.MouseDrag:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(colorToConvert.R + IsDragged),
-                                     Convert.ToByte(colorToConvert.G + IsDragged), Convert.ToByte(colorToConvert.B + IsDragged));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsDragged, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + IsDragged, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsDragged, 255)));
                 case MouseColorAction.MouseLeave:
                     // The colour is returned unchanged, including its alpha.
                     return colorToConvert;
                 case MouseColorAction.MouseEnter:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(colorToConvert.R + IsHovered),
-                                     Convert.ToByte(colorToConvert.G + IsHovered), Convert.ToByte(colorToConvert.B + IsHovered));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsHovered, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + IsHovered, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsHovered, 255)));
                 default:
                     return colorToConvert;
             }

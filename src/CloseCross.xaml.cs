@@ -12,7 +12,8 @@ namespace DnD_WPF
     {
         /// <summary>
         /// This is the element that received the last MouseDown. Clicked fires only when the
-        /// release happens on that same element, and it is cleared after every release.
+        /// release happens on that same element, and it is cleared after every release and when the
+        /// pointer leaves.
         /// </summary>
         private object clickedObject;
         /// <summary>
@@ -62,6 +63,7 @@ namespace DnD_WPF
         private void CrossImage_MouseLeave(object sender, MouseEventArgs e)
         {
             CrossImage.Source = Base;
+            clickedObject = null;
         }
 
         /// <summary>

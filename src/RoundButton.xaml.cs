@@ -12,7 +12,8 @@ namespace DnD_WPF
     {
         /// <summary>
         /// This is the element that received the last MouseDown. Clicked fires only when the
-        /// release happens on that same element, and it is cleared after every release.
+        /// release happens on that same element, and it is cleared after every release and when the
+        /// pointer leaves.
         /// </summary>
         private object clickedObject;
         /// <summary>
@@ -53,6 +54,7 @@ namespace DnD_WPF
         private void Circle_MouseLeave(object sender, MouseEventArgs e)
         {
             Circle.AnimateColor(BaseColor, BaseColor, false, AnimationHelper.MouseColorAction.MouseLeave);
+            clickedObject = null;
         }
 
         /// <summary>

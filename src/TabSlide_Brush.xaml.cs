@@ -48,11 +48,12 @@ namespace DnD_WPF
 
             MainTab.MouseDown += MainTab_MouseDown;
             MainTab.MouseUp += MainTab_MouseUp;
+            MainTab.MouseLeave += MainTab_MouseLeave;
         }
 
         /// <summary>
         /// Shared by the tab and both brush shapes; a click counts only when press and release land
-        /// on the same element.
+        /// on the same element without the pointer leaving it in between.
         /// </summary>
         private object clickedObject;
         private void MainTab_MouseUp(object sender, MouseButtonEventArgs e)
@@ -65,6 +66,11 @@ namespace DnD_WPF
             }
             // Cleared on every release so a press on one element and release on another never
             // toggles anything.
+            clickedObject = null;
+        }
+
+        private void MainTab_MouseLeave(object sender, MouseEventArgs e)
+        {
             clickedObject = null;
         }
 
@@ -212,7 +218,7 @@ namespace DnD_WPF
         {
             // The corner radius is half the height so the tab's right end is fully rounded.
             MainTabArea.CornerRadius = new CornerRadius(0, MainTabArea.ActualHeight / 2, MainTabArea.ActualHeight / 2, 0);
-            var size = new Size(BrushSizeOnTabHolder.ActualWidth - 4, BrushSizeOnTabHolder.ActualHeight - 2);
+            var size = new Size(Math.Max(0, BrushSizeOnTabHolder.ActualWidth - 4), Math.Max(0, BrushSizeOnTabHolder.ActualHeight - 2));
             GraphicsHelper.ScaleText(BrushSizeOnTab, size, 5, 50);
             // The bar starts after the slider label's corner curve and leaves room on the right
             // equal to the tab label's width.
@@ -263,6 +269,7 @@ namespace DnD_WPF
         private void DoMouseLeave(object sender, bool Selected, MouseEventArgs e)
         {
             AnimationHelper.AnimateColor((Shape)sender, BaseColor, SelectedColor, Selected, AnimationHelper.MouseColorAction.MouseLeave);
+            clickedObject = null;
         }
         private void DoMouseUp(object sender, bool Selected, MouseButtonEventArgs e)
         {
