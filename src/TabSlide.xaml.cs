@@ -82,7 +82,7 @@ namespace DnD_WPF
             }
         }
 
-        #region Alembic Methods
+        #region Slide Methods
         public void SlideClosed()
         {
             AnimationHelper.AnimateColor(MainTabArea, BaseColor, SelectedColor, TabSelected, AnimationHelper.MouseColorAction.MouseLeave);

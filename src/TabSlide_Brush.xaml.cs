@@ -174,7 +174,7 @@ namespace DnD_WPF
             QuickClosed();
         }
 
-        #region Gadget Behavior
+        #region Control Behavior
         private void BtnSlider_MouseEnter(object sender, MouseEventArgs e)
         {
             SlideOpen();
