@@ -16,10 +16,10 @@ namespace DnD_WPF
         /// These offsets are added to each RGB channel. Convert.ToInt32 rounds them to 39, 59, 20
         /// and 49.
         /// </summary>
-        private static int IsDragged = Convert.ToInt32(38.96);
-        private static int IsCurrentlyFocused = Convert.ToInt32(59.44);
-        private static int IsHovered = Convert.ToInt32(20.48);
-        private static int IsPressed = Convert.ToInt32(49.2);
+        private static int DragOffset = Convert.ToInt32(38.96);
+        private static int FocusOffset = Convert.ToInt32(59.44);
+        private static int HoverOffset = Convert.ToInt32(20.48);
+        private static int PressOffset = Convert.ToInt32(49.2);
 
         public enum MouseColorAction
         {
@@ -72,20 +72,20 @@ namespace DnD_WPF
             {
                 case MouseColorAction.MouseDown:
                     // A channel that would pass 255 with the offset stays at 255.
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsPressed, 255)),
-                                     Convert.ToByte(Math.Min(colorToConvert.G + IsPressed, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsPressed, 255)));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + PressOffset, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + PressOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + PressOffset, 255)));
                 case MouseColorAction.MouseUp:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsHovered, 255)),
-                                     Convert.ToByte(Math.Min(colorToConvert.G + IsHovered, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsHovered, 255)));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + HoverOffset, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + HoverOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + HoverOffset, 255)));
                 case MouseColorAction.MouseDrag:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsDragged, 255)),
-                                     Convert.ToByte(Math.Min(colorToConvert.G + IsDragged, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsDragged, 255)));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + DragOffset, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + DragOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + DragOffset, 255)));
                 case MouseColorAction.MouseLeave:
                     // The colour is returned unchanged, including its alpha.
                     return colorToConvert;
                 case MouseColorAction.MouseEnter:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + IsHovered, 255)),
-                                     Convert.ToByte(Math.Min(colorToConvert.G + IsHovered, 255)), Convert.ToByte(Math.Min(colorToConvert.B + IsHovered, 255)));
+                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + HoverOffset, 255)),
+                                     Convert.ToByte(Math.Min(colorToConvert.G + HoverOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + HoverOffset, 255)));
                 default:
                     return colorToConvert;
             }
