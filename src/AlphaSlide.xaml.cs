@@ -92,7 +92,7 @@ namespace DnD_WPF
                 // The gradient runs top to bottom, from the colour at full alpha to the same RGB
                 // at alpha 0. This matches GetAlphaAtSelector, where the top is 255 and the bottom
                 // is 0.
-                var gradBrush = new LinearGradientBrush(value, Color.FromArgb(Convert.ToByte(0), value.R, value.G, value.B), new Point(0.5, 0), new Point(0.5, 1));
+                var gradBrush = new LinearGradientBrush(value, Color.FromArgb(0, value.R, value.G, value.B), new Point(0.5, 0), new Point(0.5, 1));
                 Resources["DynamicColor"] = gradBrush;
             }
         }
@@ -107,7 +107,7 @@ namespace DnD_WPF
         {
             // Example: Height 200 with the marker centre at 50 gives 255 - 0.25 * 255 = 191.25.
             // The centre is rounded to a whole pixel first.
-            return 255 - ((double)SelectorPointLocation / Height) * 255;
+            return 255 - (SelectorPointLocation / Height) * 255;
         }
 
         /// <summary>

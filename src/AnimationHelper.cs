@@ -72,19 +72,19 @@ namespace DnD_WPF
             {
                 case MouseColorAction.MouseDown:
                     // A channel that would pass 255 with the offset stays at 255.
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + PressOffset, 255)),
+                    return Color.FromArgb(255, Convert.ToByte(Math.Min(colorToConvert.R + PressOffset, 255)),
                                      Convert.ToByte(Math.Min(colorToConvert.G + PressOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + PressOffset, 255)));
                 case MouseColorAction.MouseUp:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + HoverOffset, 255)),
+                    return Color.FromArgb(255, Convert.ToByte(Math.Min(colorToConvert.R + HoverOffset, 255)),
                                      Convert.ToByte(Math.Min(colorToConvert.G + HoverOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + HoverOffset, 255)));
                 case MouseColorAction.MouseDrag:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + DragOffset, 255)),
+                    return Color.FromArgb(255, Convert.ToByte(Math.Min(colorToConvert.R + DragOffset, 255)),
                                      Convert.ToByte(Math.Min(colorToConvert.G + DragOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + DragOffset, 255)));
                 case MouseColorAction.MouseLeave:
                     // The colour is returned unchanged, including its alpha.
                     return colorToConvert;
                 case MouseColorAction.MouseEnter:
-                    return Color.FromArgb(Convert.ToByte(255), Convert.ToByte(Math.Min(colorToConvert.R + HoverOffset, 255)),
+                    return Color.FromArgb(255, Convert.ToByte(Math.Min(colorToConvert.R + HoverOffset, 255)),
                                      Convert.ToByte(Math.Min(colorToConvert.G + HoverOffset, 255)), Convert.ToByte(Math.Min(colorToConvert.B + HoverOffset, 255)));
                 default:
                     return colorToConvert;

@@ -80,7 +80,6 @@ namespace DnD_WPF
             // OverflowException. Alpha is always 255. Example: hue 30 with both at 1 gives hi 0, f
             // 0.5 and v4 127.5, which rounds to even 128, so the result is (255, 128, 0).
             brightness = brightness * 255;
-            byte FullbrigtnessByte = Convert.ToByte(255);
             byte brightnessByte = Convert.ToByte(brightness);
             byte v2 = Convert.ToByte(brightness * (1 - saturation));
             byte v3 = Convert.ToByte(brightness * (1 - (f * saturation)));
@@ -89,15 +88,15 @@ namespace DnD_WPF
             if (hi == 0)
                 return Color.FromArgb(255, brightnessByte, v4, v2);
             else if (hi == 1)
-                return Color.FromArgb(FullbrigtnessByte, v3, brightnessByte, v2);
+                return Color.FromArgb(255, v3, brightnessByte, v2);
             else if (hi == 2)
-                return Color.FromArgb(FullbrigtnessByte, v2, brightnessByte, v4);
+                return Color.FromArgb(255, v2, brightnessByte, v4);
             else if (hi == 3)
-                return Color.FromArgb(FullbrigtnessByte, v2, v3, brightnessByte);
+                return Color.FromArgb(255, v2, v3, brightnessByte);
             else if (hi == 4)
-                return Color.FromArgb(FullbrigtnessByte, v4, v2, brightnessByte);
+                return Color.FromArgb(255, v4, v2, brightnessByte);
             else
-                return Color.FromArgb(FullbrigtnessByte, brightnessByte, v2, v3);
+                return Color.FromArgb(255, brightnessByte, v2, v3);
         }
 
         /// <summary>

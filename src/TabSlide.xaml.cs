@@ -58,11 +58,11 @@ namespace DnD_WPF
             set { TabImage.Data = value; }
         }
 
-        private Color _BaseColor = Color.FromArgb(Convert.ToByte(255), Convert.ToByte(75), Convert.ToByte(75), Convert.ToByte(75));
+        private Color _BaseColor = Color.FromArgb(255, 75, 75, 75);
         [System.ComponentModel.Description("Base Color"), System.ComponentModel.Category("Data")]
         public Color BaseColor { get => _BaseColor; set => _BaseColor = value; }
 
-        private Color _SelectedColor = Color.FromArgb(Convert.ToByte(255), Convert.ToByte(95), Convert.ToByte(0), Convert.ToByte(0));
+        private Color _SelectedColor = Color.FromArgb(255, 95, 0, 0);
         [System.ComponentModel.Description("Selected Color"), System.ComponentModel.Category("Data")]
         public Color SelectedColor { get => _SelectedColor; set => _SelectedColor = value; }
 

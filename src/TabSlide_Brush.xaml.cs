@@ -80,12 +80,12 @@ namespace DnD_WPF
             clickedObject = sender;
         }
 
-        private Color _BaseColor = Color.FromArgb(Convert.ToByte(255), Convert.ToByte(75), Convert.ToByte(75), Convert.ToByte(75));
+        private Color _BaseColor = Color.FromArgb(255, 75, 75, 75);
         [System.ComponentModel.Description("Base Color"), System.ComponentModel.Category("Data")]
         public Color BaseColor { get => _BaseColor; set => _BaseColor = value; }
         public bool CircleSelected { get => _CircleSelected; set => _CircleSelected = value; }
 
-        private Color _SelectedColor = Color.FromArgb(Convert.ToByte(255), Convert.ToByte(95), Convert.ToByte(0), Convert.ToByte(0));
+        private Color _SelectedColor = Color.FromArgb(255, 95, 0, 0);
         [System.ComponentModel.Description("Selected Color"), System.ComponentModel.Category("Data")]
         public Color SelectedColor { get => _SelectedColor; set => _SelectedColor = value; }
 
@@ -302,7 +302,7 @@ namespace DnD_WPF
             }
             else
             {
-                double val = (double)x / HandleBar.ActualWidth * 1000;
+                double val = x / HandleBar.ActualWidth * 1000;
                 SetHandle(val);
             }
         }
