@@ -29,12 +29,12 @@ namespace DnD_WPF
         public AlphaSlide()
         {
             InitializeComponent();
-            MouseDown += HueSlider_MouseDown;
-            MouseMove += HueSlider_MouseMove;
+            MouseDown += AlphaSlide_MouseDown;
+            MouseMove += AlphaSlide_MouseMove;
             Selector.MouseMove += Selector_MouseMove;
             Selector.MouseDown += Selector_MouseDown;
-            MouseEnter += HueSlider_MouseEnter;
-            MouseUp += HueSlider_MouseUp;
+            MouseEnter += AlphaSlide_MouseEnter;
+            MouseUp += AlphaSlide_MouseUp;
             SizeChanged += AlphaSlide_SizeChanged;
         }
 
@@ -130,7 +130,7 @@ namespace DnD_WPF
         /// <summary>
         /// Mouse has entered the alpha slider area
         /// </summary>
-        private void HueSlider_MouseEnter(object sender, EventArgs e)
+        private void AlphaSlide_MouseEnter(object sender, EventArgs e)
         {
 
         }
@@ -138,7 +138,7 @@ namespace DnD_WPF
         /// <summary>
         /// Mouse down anywhere in the alpha slider - moves selector
         /// </summary>
-        private void HueSlider_MouseDown(object sender, MouseEventArgs e)
+        private void AlphaSlide_MouseDown(object sender, MouseEventArgs e)
         {
             // Capture keeps MouseMove arriving while the pointer is dragged outside the control,
             // until MouseUp releases it.
@@ -150,7 +150,7 @@ namespace DnD_WPF
         /// <summary>
         /// Mouse has moved anywhere in the alpha slider area. Move selector if left button is pressed
         /// </summary>
-        private void HueSlider_MouseMove(object sender, MouseEventArgs e)
+        private void AlphaSlide_MouseMove(object sender, MouseEventArgs e)
         {
             if (e.LeftButton == MouseButtonState.Pressed)
             {
@@ -160,7 +160,7 @@ namespace DnD_WPF
         /// <summary>
         /// Release the mouse from the alpha slider area
         /// </summary>
-        private void HueSlider_MouseUp(object sender, MouseEventArgs e)
+        private void AlphaSlide_MouseUp(object sender, MouseEventArgs e)
         {
             ReleaseMouseCapture();
         }

@@ -12,7 +12,7 @@ namespace DnD_WPF
     public partial class TabSlide : UserControl
     {
         public EventHandler Clicked;
-        object clicked_object;
+        object clickedObject;
         public TabSlide()
         {
             InitializeComponent();
@@ -102,14 +102,14 @@ namespace DnD_WPF
 
 
             // The selection flips and Clicked fires only when the press began on this same area.
-            if (sender.Equals(clicked_object))
+            if (sender.Equals(clickedObject))
             {
                 TabSelected = !TabSelected;
                 AnimationHelper.AnimateColor(MainTabArea, BaseColor, SelectedColor, TabSelected, AnimationHelper.MouseColorAction.MouseUp);
                 // Clicked is raised after the colour update, with the tab area as sender.
                 Clicked?.Invoke(sender, e);
             }
-            clicked_object = null;
+            clickedObject = null;
         }
         public void QuickClosed()
         {
@@ -143,7 +143,7 @@ namespace DnD_WPF
         private void MainTabArea_MouseDown(object sender, MouseButtonEventArgs e)
         {
             AnimationHelper.AnimateColor(MainTabArea, BaseColor, SelectedColor, TabSelected, AnimationHelper.MouseColorAction.MouseDown);
-            clicked_object = sender;
+            clickedObject = sender;
         }
 
         private void BtnSlider_MouseEnter(object sender, MouseEventArgs e)

@@ -192,24 +192,24 @@ namespace DnD_WPF
         {
             // The current size is read back from the slider text, so that text must always hold a
             // number or the parse fails.
-            var excistingValue = Convert.ToDouble(BrushSizeOnSlider.Text);
+            var existingValue = Convert.ToDouble(BrushSizeOnSlider.Text);
             Console.WriteLine(e.Delta);
             // Each wheel notch changes the size by exactly 1 whatever the delta's size, and the
             // size stays within 0–1000.
             if(e.Delta >0)
             {
-                if(excistingValue < 1000)
+                if(existingValue < 1000)
                 {
-                    SetHandle(excistingValue + 1);
-                    BrushSizeOnSlider.Text = (excistingValue + 1).ToString();
+                    SetHandle(existingValue + 1);
+                    BrushSizeOnSlider.Text = (existingValue + 1).ToString();
                 }
             }
             else
             {
-                if(excistingValue > 0)
+                if(existingValue > 0)
                 {
-                    SetHandle(excistingValue - 1);
-                    BrushSizeOnSlider.Text = (excistingValue - 1).ToString();
+                    SetHandle(existingValue - 1);
+                    BrushSizeOnSlider.Text = (existingValue - 1).ToString();
                 }
             }
         }
