@@ -30,13 +30,11 @@ namespace DnD_WPF
                 UpdateStatus("Checking for new versions");
                 if (Internet.CheckConnection("https://updates.example/DnD_Map_Master"))
                 {
-                    {
-                        XmlDocument newXML = Internet.DownloadXMLFile("https://updates.example/DnD_Map_Master/master/Version_Information.xml");
+                    XmlDocument newXML = Internet.DownloadXMLFile("https://updates.example/DnD_Map_Master/master/Version_Information.xml");
 
-                        foreach (XmlNode item in newXML["Files"])
-                        {
-                            Console.WriteLine(item.Attributes["Name"].Value);
-                        }
+                    foreach (XmlNode item in newXML["Files"])
+                    {
+                        Console.WriteLine(item.Attributes["Name"].Value);
                     }
                 }
                 // Reached whether or not the connection check succeeded.

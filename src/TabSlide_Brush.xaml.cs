@@ -27,7 +27,6 @@ namespace DnD_WPF
             InitializeComponent();
             btnSlider.MouseEnter += BtnSlider_MouseEnter;
             btnSlider.MouseLeave += BtnSlider_MouseLeave;
-            InitializeComponent();
             SquareBrush.MouseEnter += SquareBrush_MouseEnter;
             SquareBrush.MouseLeave += SquareBrush_MouseLeave;
             SquareBrush.MouseLeftButtonDown += SquareBrush_MouseLeftButtonDown;
